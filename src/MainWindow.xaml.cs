@@ -713,9 +713,12 @@ namespace PDFMinimizer
                                 cds.Content = Summer_hinterher.ToString() + " KB ";
 
                                 // The gauge shows the share saved in percent, for example 1000 KB
-                                // before and 400 KB after gives 60. If every file so far is under
-                                // 1 KB, the division is 0 by 0 and Convert throws.
-                                GaugePos.EndValue = 100 - Convert.ToInt32(Summer_hinterher / Summe_vorher * 100);
+                                // before and 400 KB after gives 60. While every file so far is
+                                // under 1 KB, nothing is counted and the gauge keeps its value.
+                                if (Summe_vorher > 0)
+                                {
+                                    GaugePos.EndValue = 100 - Convert.ToInt32(Summer_hinterher / Summe_vorher * 100);
+                                }
 
                                 ms.Dispose();
 
