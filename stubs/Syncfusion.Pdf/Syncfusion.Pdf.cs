@@ -12,7 +12,6 @@ using PdfSharp.Pdf;
 using PdfSharp.Pdf.Advanced;
 using PdfSharp.Pdf.Filters;
 using PdfSharp.Pdf.IO;
-using Syncfusion.Pdf;
 
 namespace Syncfusion.Licensing
 {
