@@ -355,8 +355,8 @@ namespace PDFMinimizer
         private void LB_Dateiliste_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
 
-            // SelectedIndex is -1 after Items.Clear or when nothing is selected, so there is no
-            // file to preview.
+            // SelectedIndex is -1 after a run empties the list or when nothing is selected, so
+            // there is no file to preview.
             if (LB_Dateiliste.SelectedIndex < 0)
             {
 
@@ -564,8 +564,10 @@ namespace PDFMinimizer
                     }
 
                     // Each file is handled on its own. FEHLER is reset per file so that one
-                    // failure does not skip the rest.
-                    foreach (string Dateiname in LB_Dateiliste.Items)
+                    // failure does not skip the rest. The loop runs over a copy of the list,
+                    // because DoEvents and the dialogs let the user add files meanwhile.
+                    System.Collections.ArrayList Dateien = new System.Collections.ArrayList(LB_Dateiliste.Items);
+                    foreach (string Dateiname in Dateien)
                     {
                         FEHLER = false;
                         if (LANG_DE)
@@ -581,11 +583,13 @@ namespace PDFMinimizer
                         // synchronous load and compression start.
                         DoEvents();
 
-                        //Read the input file to convert it to byte[]
-                        byte[] inputFile = File.ReadAllBytes(Dateiname);
+                        byte[] inputFile = null;
                         PdfLoadedDocument loadedDocument = null;
                         try
                         {
+                            //Read the input file to convert it to byte[]
+                            inputFile = File.ReadAllBytes(Dateiname);
+
                             //Load the PDF document as a byte[]
                             loadedDocument = new PdfLoadedDocument(inputFile);
                         }
@@ -735,39 +739,60 @@ namespace PDFMinimizer
 
                                 // The output keeps the input file name. An existing file is
                                 // overwritten only after confirmation, and declining skips that
-                                // file without saving it.
-                                if (File.Exists(dialog.SelectedPath + "\\" + System.IO.Path.GetFileName(Dateiname)))
+                                // file without saving it. A file that cannot be written is
+                                // reported and skipped.
+                                try
+                                {
+                                    if (File.Exists(dialog.SelectedPath + "\\" + System.IO.Path.GetFileName(Dateiname)))
+                                    {
+                                        var settings = new MetroDialogSettings()
+                                        {
+                                            AnimateShow = true,
+                                            AnimateHide = true,
+                                            AffirmativeButtonText = "Ja",
+                                            NegativeButtonText = "Nein"
+                                        };
+                                        if (LANG_DE)
+                                        {
+                                            MessageDialogResult result = await this.ShowMessageAsync("Datei überschreiben?", "Datei " + dialog.SelectedPath + "\\" + System.IO.Path.GetFileName(Dateiname) + " überschreiben?", MessageDialogStyle.AffirmativeAndNegative, settings);
+
+                                            if (result == MessageDialogResult.Affirmative)
+                                            {
+                                                loadedDocument.Save(dialog.SelectedPath + "\\" + System.IO.Path.GetFileName(Dateiname));
+                                            }
+                                        }
+                                        else
+                                        {
+                                            settings.AffirmativeButtonText = "yes";
+                                            settings.NegativeButtonText = "no";
+                                            MessageDialogResult result = await this.ShowMessageAsync("overwrite file?", "overwrite file " + dialog.SelectedPath + "\\" + System.IO.Path.GetFileName(Dateiname) + "?", MessageDialogStyle.AffirmativeAndNegative, settings);
+                                            if (result == MessageDialogResult.Affirmative)
+                                            {
+                                                loadedDocument.Save(dialog.SelectedPath + "\\" + System.IO.Path.GetFileName(Dateiname));
+                                            }
+                                        }
+                                    }
+                                    else
+                                    {
+                                        loadedDocument.Save(dialog.SelectedPath + "\\" + System.IO.Path.GetFileName(Dateiname));
+                                    }
+                                }
+                                catch (Exception ex)
                                 {
                                     var settings = new MetroDialogSettings()
                                     {
                                         AnimateShow = true,
                                         AnimateHide = true,
-                                        AffirmativeButtonText = "Ja",
-                                        NegativeButtonText = "Nein"
+                                        AffirmativeButtonText = "OK"
                                     };
                                     if (LANG_DE)
                                     {
-                                        MessageDialogResult result = await this.ShowMessageAsync("Datei überschreiben?", "Datei " + dialog.SelectedPath + "\\" + System.IO.Path.GetFileName(Dateiname) + " überschreiben?", MessageDialogStyle.AffirmativeAndNegative, settings);
-
-                                        if (result == MessageDialogResult.Affirmative)
-                                        {
-                                            loadedDocument.Save(dialog.SelectedPath + "\\" + System.IO.Path.GetFileName(Dateiname));
-                                        }
+                                        MessageDialogResult result = await this.ShowMessageAsync("Fehler!", System.IO.Path.GetFileNameWithoutExtension(Dateiname) + ": " + ex.Message, MessageDialogStyle.Affirmative, settings);
                                     }
                                     else
                                     {
-                                        settings.AffirmativeButtonText = "yes";
-                                        settings.NegativeButtonText = "no";
-                                        MessageDialogResult result = await this.ShowMessageAsync("overwrite file?", "overwrite file " + dialog.SelectedPath + "\\" + System.IO.Path.GetFileName(Dateiname) + "?", MessageDialogStyle.AffirmativeAndNegative, settings);
-                                        if (result == MessageDialogResult.Affirmative)
-                                        {
-                                            loadedDocument.Save(dialog.SelectedPath + "\\" + System.IO.Path.GetFileName(Dateiname));
-                                        }
+                                        MessageDialogResult result = await this.ShowMessageAsync("Error!", System.IO.Path.GetFileNameWithoutExtension(Dateiname) + ": " + ex.Message, MessageDialogStyle.Affirmative, settings);
                                     }
-                                }
-                                else
-                                {
-                                    loadedDocument.Save(dialog.SelectedPath + "\\" + System.IO.Path.GetFileName(Dateiname));
                                 }
 
                             }
@@ -779,9 +804,12 @@ namespace PDFMinimizer
 
                     }
 
-                    // The list is emptied after a run, including files that failed, so they must
-                    // be added again.
-                    LB_Dateiliste.Items.Clear();
+                    // The files of this run are taken off the list, including files that failed,
+                    // so they must be added again. Files added during the run stay.
+                    foreach (string Dateiname in Dateien)
+                    {
+                        LB_Dateiliste.Items.Remove(Dateiname);
+                    }
                     if (LANG_DE)
                     {
                         this.TB_Status.Text = "Fertig";
