@@ -509,7 +509,7 @@ namespace PDFMinimizer
 
 
             double Summe_vorher = 0;
-            double Summer_hinterher = 0;
+            double Summe_hinterher = 0;
 
             if (FEHLER)
             {
@@ -711,17 +711,17 @@ namespace PDFMinimizer
                                 // The sizes are added in whole kilobytes using integer division,
                                 // so files under 1 KB count as 0.
                                 Summe_vorher = Summe_vorher + inputFile.Length / 1024;
-                                Summer_hinterher = Summer_hinterher + ms.Length / 1024;
+                                Summe_hinterher = Summe_hinterher + ms.Length / 1024;
 
                                 ods.Content = Summe_vorher.ToString() + " KB ";
-                                cds.Content = Summer_hinterher.ToString() + " KB ";
+                                cds.Content = Summe_hinterher.ToString() + " KB ";
 
                                 // The gauge shows the share saved in percent, for example 1000 KB
                                 // before and 400 KB after gives 60. While every file so far is
                                 // under 1 KB, nothing is counted and the gauge keeps its value.
                                 if (Summe_vorher > 0)
                                 {
-                                    GaugePos.EndValue = 100 - Convert.ToInt32(Summer_hinterher / Summe_vorher * 100);
+                                    GaugePos.EndValue = 100 - Convert.ToInt32(Summe_hinterher / Summe_vorher * 100);
                                 }
 
                                 ms.Dispose();
