@@ -713,8 +713,8 @@ namespace PDFMinimizer
                                 Summe_vorher = Summe_vorher + inputFile.Length / 1024;
                                 Summe_hinterher = Summe_hinterher + ms.Length / 1024;
 
-                                ods.Content = Summe_vorher.ToString() + " KB ";
-                                cds.Content = Summe_hinterher.ToString() + " KB ";
+                                LBL_Vorher.Content = Summe_vorher.ToString() + " KB ";
+                                LBL_Hinterher.Content = Summe_hinterher.ToString() + " KB ";
 
                                 // The gauge shows the share saved in percent, for example 1000 KB
                                 // before and 400 KB after gives 60. While every file so far is
