@@ -29,12 +29,12 @@ namespace PDFMinimizer
             // arguments are ignored.
             if(e.Args.Length > 0)
             {
-                Param_File = e.Args[0].ToString();
+                Param_File = e.Args[0];
             }
 
             if (e.Args.Length > 1)
             {
-                Param_Output = e.Args[1].ToString();
+                Param_Output = e.Args[1];
             }
 
             base.OnStartup(e);

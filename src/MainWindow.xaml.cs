@@ -635,13 +635,13 @@ namespace PDFMinimizer
                             PdfCompressionOptions ops = new PdfCompressionOptions();
 
                             //Compress metadata
-                            ops.RemoveMetadata = (bool)(TS_Meta.IsOn);
+                            ops.RemoveMetadata = TS_Meta.IsOn;
 
                             //Optimize font
-                            ops.OptimizeFont = (bool)(TS_Font.IsOn);
+                            ops.OptimizeFont = TS_Font.IsOn;
 
                             //Compress and optimize page contents
-                            ops.OptimizePageContents = (bool)(TS_Page.IsOn);
+                            ops.OptimizePageContents = TS_Page.IsOn;
 
                             //Image quality
                             ops.ImageQuality = 100 - Convert.ToInt32(SL_BildKomprimierung.Value);
