@@ -194,7 +194,6 @@ namespace PDFMinimizer
             // Param_File comes from the command line through App. An empty string means no file
             // was passed.
             string Param_File = (Application.Current as App).Param_File;
-            string Param_Output = (Application.Current as App).Param_Output;
 
             if (Param_File != "")
             {
@@ -280,20 +279,10 @@ namespace PDFMinimizer
 
                 using (StreamReader reader = new StreamReader(Konfigurationsdatei))
                 {
-                    // These values are replaced by the result of Deserialize. Defaults for fields
-                    // missing from the XML come from the Config_Data field initialisers.
-                    Config_Data dummy = new Config_Data();
-                    dummy.Fonts = true;
-                    dummy.Meta = true;
-                    dummy.Page = true;
-                    dummy.Image = 80;
-                    dummy.Pdf = 5;
-
-
-
-                    // If the file is missing, invalid XML or an unknown type, an exception is
-                    // thrown and the catch block restores all the defaults.
-                    dummy = ser.Deserialize(reader) as Config_Data;
+                    // Defaults for fields missing from the XML come from the Config_Data field
+                    // initialisers. If the file is missing, invalid XML or an unknown type, an
+                    // exception is thrown and the catch block restores all the defaults.
+                    Config_Data dummy = ser.Deserialize(reader) as Config_Data;
 
                     // Registration fields are stored encrypted and are decrypted here. A value
                     // that cannot be decrypted throws and resets every setting to its default.
