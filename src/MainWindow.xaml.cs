@@ -448,11 +448,11 @@ namespace PDFMinimizer
                 };
                 if (LANG_DE)
                 {
-                    MessageDialogResult result = await this.ShowMessageAsync("PDF Auswahl!", "Bitte wählen Sie zunächst die Dateien, die komprimiert werden sollen.", MessageDialogStyle.Affirmative, settings);
+                    await this.ShowMessageAsync("PDF Auswahl!", "Bitte wählen Sie zunächst die Dateien, die komprimiert werden sollen.", MessageDialogStyle.Affirmative, settings);
                 }
                 else
                 {
-                    MessageDialogResult result = await this.ShowMessageAsync("PDF selection!", "Please first select the PDF files that should be compressed.", MessageDialogStyle.Affirmative, settings);
+                    await this.ShowMessageAsync("PDF selection!", "Please first select the PDF files that should be compressed.", MessageDialogStyle.Affirmative, settings);
                 }
                 return;
             }
@@ -592,12 +592,12 @@ namespace PDFMinimizer
                             };
                             if (LANG_DE)
                             {
-                                MessageDialogResult result = await this.ShowMessageAsync("Fehler!", System.IO.Path.GetFileNameWithoutExtension(Dateiname)+": "+ex.Message, MessageDialogStyle.Affirmative, settings);
+                                await this.ShowMessageAsync("Fehler!", System.IO.Path.GetFileNameWithoutExtension(Dateiname)+": "+ex.Message, MessageDialogStyle.Affirmative, settings);
 
                             }
                             else
                             {
-                                MessageDialogResult result = await this.ShowMessageAsync("Error!", System.IO.Path.GetFileNameWithoutExtension(Dateiname) + ": " + ex.Message, MessageDialogStyle.Affirmative, settings);
+                                await this.ShowMessageAsync("Error!", System.IO.Path.GetFileNameWithoutExtension(Dateiname) + ": " + ex.Message, MessageDialogStyle.Affirmative, settings);
                             }
                             FEHLER = true;
                         }
@@ -684,12 +684,12 @@ namespace PDFMinimizer
                                 };
                                 if (LANG_DE)
                                 {
-                                    MessageDialogResult result = await this.ShowMessageAsync("Fehler!", System.IO.Path.GetFileNameWithoutExtension(Dateiname) + ": Das Dokument konnte nicht komprimiert werden.", MessageDialogStyle.Affirmative, settings);
+                                    await this.ShowMessageAsync("Fehler!", System.IO.Path.GetFileNameWithoutExtension(Dateiname) + ": Das Dokument konnte nicht komprimiert werden.", MessageDialogStyle.Affirmative, settings);
 
                                 }
                                 else
                                 {
-                                    MessageDialogResult result = await this.ShowMessageAsync("Error!", System.IO.Path.GetFileNameWithoutExtension(Dateiname) + ": The document could not be compressed.", MessageDialogStyle.Affirmative, settings);
+                                    await this.ShowMessageAsync("Error!", System.IO.Path.GetFileNameWithoutExtension(Dateiname) + ": The document could not be compressed.", MessageDialogStyle.Affirmative, settings);
                                 }
                                 FEHLER = true;
                             }
@@ -776,11 +776,11 @@ namespace PDFMinimizer
                                     };
                                     if (LANG_DE)
                                     {
-                                        MessageDialogResult result = await this.ShowMessageAsync("Fehler!", System.IO.Path.GetFileNameWithoutExtension(Dateiname) + ": " + ex.Message, MessageDialogStyle.Affirmative, settings);
+                                        await this.ShowMessageAsync("Fehler!", System.IO.Path.GetFileNameWithoutExtension(Dateiname) + ": " + ex.Message, MessageDialogStyle.Affirmative, settings);
                                     }
                                     else
                                     {
-                                        MessageDialogResult result = await this.ShowMessageAsync("Error!", System.IO.Path.GetFileNameWithoutExtension(Dateiname) + ": " + ex.Message, MessageDialogStyle.Affirmative, settings);
+                                        await this.ShowMessageAsync("Error!", System.IO.Path.GetFileNameWithoutExtension(Dateiname) + ": " + ex.Message, MessageDialogStyle.Affirmative, settings);
                                     }
                                 }
 
@@ -817,12 +817,12 @@ namespace PDFMinimizer
                     };
                     if (LANG_DE)
                     {
-                        MessageDialogResult result = await this.ShowMessageAsync("Fertig!", "Die ausgewählten PDF Dateien wurden kompimiert.", MessageDialogStyle.Affirmative, settings2);
+                        await this.ShowMessageAsync("Fertig!", "Die ausgewählten PDF Dateien wurden kompimiert.", MessageDialogStyle.Affirmative, settings2);
 
                     }
                     else
                     {
-                        MessageDialogResult result = await this.ShowMessageAsync("Ready!", "The selected PDF files have been compressed.", MessageDialogStyle.Affirmative, settings2);
+                        await this.ShowMessageAsync("Ready!", "The selected PDF files have been compressed.", MessageDialogStyle.Affirmative, settings2);
                     }
                 }
             }
